@@ -1,0 +1,17 @@
+using System.IO.Ports;
+
+using JaldeMex.Automation.SoMachineBasic.CommonCore.Common;
+
+
+namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
+{
+	public enum ConnectionModes
+	{
+		Ethernet,
+		Usb,
+		/// <summary>
+		/// Serial port link, as opposed to network or USB.
+		/// </summary>
+		ComSerie
+	}
+}
