@@ -303,7 +303,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
                             rootDirectory = directoryDirectoryRecord;
                             currentDirectory = rootDirectory;
                         }
-                        else if (_projectExtensions.Any(directory.EndsWith))
+                        else if (_projectExtensions.Any(extension => directory.EndsWith(extension, StringComparison.OrdinalIgnoreCase)))
                         {
                             // This is a project file
                             if (!_inputDirectoryViewModels.Contains(rootDirectory))

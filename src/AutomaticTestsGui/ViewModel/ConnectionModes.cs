@@ -1,6 +1,5 @@
 using System.IO.Ports;
 
-using JaldeMex.Automation.SoMachineBasic.CommonCore.Common;
 
 
 namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
