@@ -440,6 +440,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
                     else if (testGeneratedBinaries.ConnectionConfiguration is ComConnectionConfiguration)
                     {
                         actionViewModel.CurrentConnectionModes = ConnectionModes.ComSerie;
+                        actionViewModel.PortNumber = Convert.ToInt32((testGeneratedBinaries.ConnectionConfiguration as ComConnectionConfiguration).PortNumber);
                     }
                 }
 
