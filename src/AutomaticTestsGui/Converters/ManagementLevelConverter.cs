@@ -36,7 +36,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.Converters
         /// <returns>The string associated of the parameter if the state is true</returns>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Only a checked button writes its parameter back; an unchecked one returns null
+            // Only a checked button writes its parameter back; an unchecked one does nothing
             // instead of clearing the level chosen by its sibling button.
             bool res = value is bool && (bool)value;
             if (res)
@@ -45,8 +45,8 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.Converters
                 return parameter as string;
             }
 
-            // return nothing, should not happen
-            return null;
+            // the button was unchecked by its sibling: leave the level as it is
+            return Binding.DoNothing;
         }
     }
 }

@@ -239,6 +239,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
             // This blocks the UI thread until the external test program exits. The message box is
             // shown only after that.
             processTestsAutos.WaitForExit();
+            processTestsAutos.Dispose();
 
             System.Windows.Forms.MessageBox.Show("Automatic tests have been executed.");
         }
@@ -266,9 +267,14 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
         {
             if ((ip != null) && !_favoriteIps.Contains(ip))
             {
-                // The in-memory list is updated first. If the settings file has no FavoriteIps
-                // node, the IP appears in the list but is not saved to disk.
+                // The in-memory list is updated first. If there is no settings file, or it has no
+                // FavoriteIps node, the IP appears in the list but is not saved to disk.
                 _favoriteIps.Add(ip);
+                if (!File.Exists(_settingsXmlPath))
+                {
+                    return;
+                }
+
                 var xmlDocumentForSettings = new XmlDocumentSecure();
                 xmlDocumentForSettings.Load(_settingsXmlPath);
                 var readFavIpsNodes = xmlDocumentForSettings.SelectSingleNode(@"/TestGuiParameter/FavoriteIps");
@@ -295,12 +301,17 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
             if (ip != null && _favoriteIps.Contains(ip))
             {
                 _favoriteIps.Remove(ip);
+                if (!File.Exists(_settingsXmlPath))
+                {
+                    return;
+                }
+
                 var xmlDocumentForSettings = new XmlDocumentSecure();
                 xmlDocumentForSettings.Load(_settingsXmlPath);
                 var readFavIpsNodes = xmlDocumentForSettings.SelectSingleNode(@"/TestGuiParameter/FavoriteIps");
                 if (readFavIpsNodes != null)
                 {
-                    foreach (XmlNode ipNode in readFavIpsNodes.ChildNodes)
+                    foreach (XmlNode ipNode in readFavIpsNodes.ChildNodes.Cast<XmlNode>().ToList())
                     {
                         // Every node with a matching IP is removed, and the file is saved after
                         // each removal.
