@@ -63,7 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
         public event EventHandler IsRemoved;
         #endregion Events
 
-        #region Public Key
+        #region Public Members
         /// <summary>
         /// Gets or sets action name
         /// </summary>
@@ -244,7 +244,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
                 }
             }
         }
-        #endregion Public Key
+        #endregion Public Members
 
         #region Command execute and can execute
         /// <summary>
@@ -269,7 +269,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
         }
         #endregion Command execute and can execute
 
-        #region Private Key
+        #region Private Methods
         /// <summary>
         /// Loads all projects from the base directory.
         /// </summary>
@@ -297,10 +297,9 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
                             // Top-level nodes are reused when a folder with the same name already
                             // exists at depth 0, so projects in one folder share a single root
                             // node.
-                            InputDirectoryViewModel directoryDirectoryRecord = GetExistingPathViewModel(directory, depth, _inputDirectoryViewModels)
+                            rootDirectory = GetExistingPathViewModel(directory, depth, _inputDirectoryViewModels)
                                 ?? new InputDirectoryViewModel { Name = directory, Depth = depth };
 
-                            rootDirectory = directoryDirectoryRecord;
                             currentDirectory = rootDirectory;
                         }
                         else if (_projectExtensions.Any(extension => directory.EndsWith(extension, StringComparison.OrdinalIgnoreCase)))
@@ -323,10 +322,9 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
                         {
                             // Subfolders are looked up only among the current node's children so
                             // that equal names under different parents stay separate nodes.
-                            InputDirectoryViewModel directoryDirectoryRecord = GetExistingPathViewModel(directory, depth, currentDirectory.SubDirectories)
+                            InputDirectoryViewModel existingDirectory = GetExistingPathViewModel(directory, depth, currentDirectory.SubDirectories)
                                 ?? new InputDirectoryViewModel { Name = directory, Depth = depth };
 
-                            InputDirectoryViewModel existingDirectory = directoryDirectoryRecord;
                             if (!currentDirectory.SubDirectories.Contains(existingDirectory))
                             {
                                 currentDirectory.SubDirectories.Add(existingDirectory);
@@ -376,7 +374,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
             // loading saved directories.
             return null;
         }
-        #endregion Private Key
+        #endregion Private Methods
 
         /// <inheritdoc/>
         public void Dispose()
