@@ -38,8 +38,8 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.Converters
         {
             // Only a checked button writes its parameter back; an unchecked one does nothing
             // instead of clearing the level chosen by its sibling button.
-            bool res = value is bool && (bool)value;
-            if (res)
+            bool isChecked = value is bool && (bool)value;
+            if (isChecked)
             {
                 // the user want to change the value
                 return parameter as string;

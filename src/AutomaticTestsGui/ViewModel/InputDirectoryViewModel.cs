@@ -127,8 +127,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
                 {
                     foreach (var inputDirectoryViewModel in SubDirectories)
                     {
-                        var temp = inputDirectoryViewModel.ToPath(currentPath);
-                        fullPathInputDirectories.AddRange(temp);
+                        fullPathInputDirectories.AddRange(inputDirectoryViewModel.ToPath(currentPath));
                     }
                 }
                 else
