@@ -1,6 +1,5 @@
 namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui
 {
-    using System.Windows;
     using ViewModel;
 
     public partial class MainWindow
@@ -12,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui
             InitializeComponent();
             // The view model reads the settings file and creates the first action while it is
             // being constructed, before it becomes the DataContext.
-            _mainWindowViewModel = new JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel.MainWindowViewModel();
+            _mainWindowViewModel = new MainWindowViewModel();
             DataContext = _mainWindowViewModel;
         }
     }

@@ -1,7 +1,3 @@
-using System.IO.Ports;
-
-
-
 namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
 {
 	public enum ConnectionModes

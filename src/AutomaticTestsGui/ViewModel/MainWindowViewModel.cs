@@ -47,7 +47,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
         private readonly ObservableCollection<string> _functionalLevels;
         private readonly ObservableCollection<string> _favoriteIps;
         private readonly ObservableCollection<ActionViewModel> _actionViewModels;
-        private readonly Common.CommonCore.Log.ILogger _logger = LoggerManager.Get("MainWindowViewModel");
+        private readonly ILogger _logger = LoggerManager.Get("MainWindowViewModel");
 
         public ICommand StartNewCampaignCommand
         {
@@ -121,7 +121,7 @@ namespace JaldeMex.Automation.SoMachineBasic.AutomaticTestsGui.ViewModel
 
             if (!string.IsNullOrEmpty(currentDirectoryName))
             {
-                _settingsXmlPath = System.IO.Path.Combine(currentDirectoryName, SettingsPath);
+                _settingsXmlPath = Path.Combine(currentDirectoryName, SettingsPath);
                 LoadSettingsFile(_settingsXmlPath);
             }
             else
